@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace GUI_Controls
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            // This must run before any window is created, otherwise it throws.
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FormSampler());
+        }
+    }
+}
