@@ -134,6 +134,7 @@ namespace GUI_Controls
             {
                 c.MouseWheel += new MouseEventHandler(MouseWheelMoved);
             }
+            init();
         }
 
         private int i_intMin;

@@ -56,7 +56,7 @@ namespace GUI_Controls.Sizing
                     if (strValue.IndexOf('%') > 0) Value /= 100;
                 }
                 if (Value < 0 ||
-                    ((Value > 100) && (Type == SizeType.percentage)))
+                    ((Value > 1) && (Type == SizeType.percentage)))
                 {
                     // Before throwing, the part is reset to absolute 0 so it is not left holding
                     // the rejected value.
