@@ -22,7 +22,7 @@ namespace HPIA_Viewer
 
         private bool i_blnLogoffOnExit = false;
 
-        KeyBlocker.KeyboardHook hook;
+        IXVEVO.Utilities.KeyboardHook hook;
         KeyboardInterfaceSanitizingKeyCatcher BlockEverything;
 
         public System.Windows.Forms.Timer delayedRefresh;
@@ -79,7 +79,7 @@ namespace HPIA_Viewer
             }
 
             // Keyboard Hook
-            hook = new KeyBlocker.KeyboardHook();
+            hook = new IXVEVO.Utilities.KeyboardHook();
             // Hooked keystrokes are filtered by the catcher and delivered to KeyPressed on this
             // form.
             BlockEverything = new KeyboardInterfaceSanitizingKeyCatcher();

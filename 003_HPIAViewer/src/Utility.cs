@@ -419,7 +419,7 @@ namespace HPIA_Viewer
         /// <summary>
         /// Default layout is the calendar view; Properties stays null until assigned.
         /// </summary>
-        private string i_strFocusView = ViewTypes.Calendar;
+        private string i_strFocusView = LayoutConstants.c_strCalendarView;
 
         private PropertyBag i_dictProperties = null;
 

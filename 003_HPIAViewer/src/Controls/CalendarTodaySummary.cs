@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using HPIA_Viewer.XmlInfo;
-using HPIA_Viewer.Controls.Services;
 using GUI_Controls;
 using GUI_Controls.Sizing;
 

@@ -3,7 +3,6 @@ using GUI_Controls;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using HPIA_Viewer.Extensions;
 using HPIA_Viewer.XmlInfo;
 #endregion
 

@@ -3,6 +3,7 @@ namespace HPIA_Viewer.Controls {
     using System.Windows.Forms;
     using HPIA_Viewer;
     using HPIA_Viewer.Properties;
+    using View = HPIA_Viewer.View;
     using System.Drawing;
 
     public class ListViews : BaseUserControl {

@@ -158,11 +158,11 @@ namespace HPIA_Viewer.Controls
                 calender2.SelectedDate = dtmCurrent;
                 calender3.SelectedDate = dtmCurrent;
 
-                Properties.SetObjValue(KeyNames.SelectedDate, dtmCurrent);
-                Properties.SetObjValue(KeyNames.DoNotChangeFocus, true);
+                Properties.SetObjValue(DataConstants.c_strSelectedDate, dtmCurrent);
+                Properties.SetObjValue(LayoutConstants.c_strDoNotChangeFocus, true);
 
                 //	Update the view in other tabs.
-                Properties["currentview"] = ViewTypes.Calendar;
+                Properties["currentview"] = LayoutConstants.c_strCalendarView;
 
                 ViewManager.TabCurrent = this;
 
@@ -185,9 +185,9 @@ namespace HPIA_Viewer.Controls
 
         protected override void PropertyModified(object sender, string strKey, string previous, string current)
         {
-            // A null key also rebuilds the marked days; the key is compared with KeyNames.Data in
+            // A null key also rebuilds the marked days; the key is compared with DataConstants.c_strDataKey in
             // lower case.
-            if ((strKey == KeyNames.Data.ToLower()) || strKey == null)
+            if ((strKey == DataConstants.c_strDataKey.ToLower()) || strKey == null)
             {
                 if (Data != null)
                 {
