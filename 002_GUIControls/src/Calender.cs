@@ -220,7 +220,9 @@ namespace GUI_Controls
             {
                 SelectedCell.BackColor = Color.FromArgb(153, 204, 255);
             }
-            Refresh();
+            // The days are drawn by the grid's inner control, which a refresh of this control does
+            // not repaint under Mono, so the grid is refreshed itself.
+            fancyGridCalender.Refresh();
         }
         #endregion
 
