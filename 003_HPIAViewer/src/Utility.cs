@@ -32,7 +32,7 @@ namespace HPIA_Viewer
             FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
             g_strDirectoryName = info.DirectoryName;
 
-            ImageCache.ImagePath = g_strDirectoryName + @"\" + IconConstants.c_strIconPath;
+            ImageCache.ImagePath = g_strDirectoryName + Path.DirectorySeparatorChar + IconConstants.c_strIconPath;
         }
 
         /// <summary>
@@ -314,11 +314,11 @@ namespace HPIA_Viewer
                 set
                 {
                     string strPath = value;
-                    // Adds a trailing backslash so file names can be appended directly; null and
+                    // Adds a trailing separator so file names can be appended directly; null and
                     // empty stay as they are.
-                    if ((strPath != null) && (strPath.Length > 0) && (!strPath.EndsWith(@"\")))
+                    if ((strPath != null) && (strPath.Length > 0) && (!strPath.EndsWith(Path.DirectorySeparatorChar.ToString())))
                     {
-                        strPath += @"\";
+                        strPath += Path.DirectorySeparatorChar;
                     }
                     g_strImagepath = strPath;
                 }
