@@ -39,19 +39,12 @@ namespace HPIA_Viewer
 
         protected override void KeyDown(KeyboardHook.KeyboardHookEventArgs e)
         {
+            if (SetModifier(e.KeyCode, true))
+                return;
+
             SanitizedInput input;
             switch (e.KeyCode)
             {
-                case VK_SHIFT:
-                case VK_LSHIFT:
-                case VK_RSHIFT:
-                    i_blnShift = true;
-                    return;
-                case VK_CONTROL:
-                case VK_LCONTROL:
-                case VK_RCONTROL:
-                    i_blnCtrl = true;
-                    return;
                 case VK_TAB: input = SanitizedInput.Tab; break;
                 case VK_PRIOR: input = SanitizedInput.PageUp; break;
                 case VK_NEXT: input = SanitizedInput.PageDown; break;
@@ -68,18 +61,28 @@ namespace HPIA_Viewer
 
         protected override void KeyUp(KeyboardHook.KeyboardHookEventArgs e)
         {
-            switch (e.KeyCode)
+            SetModifier(e.KeyCode, false);
+        }
+
+        /// <summary>
+        /// Records a Shift or Ctrl key going down or up; false for any other key.
+        /// </summary>
+        private bool SetModifier(int intKeyCode, bool blnDown)
+        {
+            switch (intKeyCode)
             {
                 case VK_SHIFT:
                 case VK_LSHIFT:
                 case VK_RSHIFT:
-                    i_blnShift = false;
-                    break;
+                    i_blnShift = blnDown;
+                    return true;
                 case VK_CONTROL:
                 case VK_LCONTROL:
                 case VK_RCONTROL:
-                    i_blnCtrl = false;
-                    break;
+                    i_blnCtrl = blnDown;
+                    return true;
+                default:
+                    return false;
             }
         }
     }
