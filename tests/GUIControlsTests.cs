@@ -161,7 +161,7 @@ namespace Tests
         }
 
         [Fact]
-        public void FancyScrollBarKeepsItsValueInRangeAndStepsOnArrowClicks()
+        public void FancyScrollBarKeepsItsValueInRangeAndStepsOnArrowClicksAndWheel()
         {
             FancyScrollBar bar = new FancyScrollBar { Min = 0, Max = 10, Height = 200 };
             PictureBox down = Ui.Field<PictureBox>(bar, "pictureBoxDown");
@@ -172,11 +172,12 @@ namespace Tests
             bar.Scroll += (sender, value) => scrolled.Add(value);
             bar.Value = 15;
             bar.Value = -3;
+            Ui.Call(bar, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
             bar.PercentValue = 0.57;
             Ui.Call(down, "OnClick", EventArgs.Empty);
             Ui.Call(Ui.Field<PictureBox>(bar, "pictureBoxUp"), "OnClick", EventArgs.Empty);
 
-            Assert.Equal(new[] { 10, 0, 5, 6, 5 }, scrolled);
+            Assert.Equal(new[] { 10, 0, 10, 5, 6, 5 }, scrolled);
             Assert.Equal(0.5, bar.PercentValue);
         }
 

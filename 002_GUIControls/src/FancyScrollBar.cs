@@ -204,8 +204,8 @@ namespace GUI_Controls
         private void MouseWheelMoved(object sender, MouseEventArgs e)
         {
             // Only the sign of Delta is used, so each wheel event moves the value by 10, whatever
-            // its size.
-            Value += 10 * (e.Delta / Math.Abs(e.Delta));
+            // its size. Wheel down (negative Delta) raises the value, as the down arrow does.
+            Value += -10 * (e.Delta / Math.Abs(e.Delta));
         }
 
         private void init()
