@@ -152,12 +152,29 @@ namespace Tests
         }
 
         [Fact]
-        public void MultiLineLabelWithoutListenerGrowsItself()
+        public void MultiLineLabelWithoutListenerTakesTheHeightOfItsTextAlsoWhenDocked()
         {
             MultiLineLabel label = new MultiLineLabel { Width = 60, Height = 20 };
             label.Text = "a label text that cannot fit on a single line";
             Assert.True(label.Height > 20);
             Assert.Equal(label.RequestedHeight, label.Height);
+
+            // Docked beside a column that appears while the layout is suspended, as in a detail pane.
+            Panel panel = new Panel();
+            Panel column = new Panel { Dock = DockStyle.Right, Width = 100, Visible = false };
+            label.Dock = DockStyle.Top;
+            panel.Controls.Add(label);
+            panel.Controls.Add(column);
+            using (Ui.Show(panel, 260, 300))
+            {
+                panel.SuspendLayout();
+                label.Text += " and grows when the column narrows it";
+                column.Visible = true;
+                panel.ResumeLayout();
+                Application.DoEvents();
+                Assert.Equal(panel.ClientSize.Width - 100, label.Width);
+                Assert.Equal(label.RequestedHeight, label.Height);
+            }
         }
 
         [Fact]

@@ -99,6 +99,24 @@ namespace Tests
             return null;
         }
 
+        /// <summary>The visible controls, at any depth, that reach past the form's client area.</summary>
+        public List<string> OutsideTheForm()
+        {
+            return On(() => Outside(Main).ToList());
+        }
+
+        private IEnumerable<string> Outside(Control parent)
+        {
+            foreach (Control c in parent.Controls.Cast<Control>().Where(c => c.Visible))
+            {
+                System.Drawing.Rectangle bounds = Main.RectangleToClient(c.RectangleToScreen(c.ClientRectangle));
+                if (!Main.ClientRectangle.Contains(bounds))
+                    yield return c.Name + " " + bounds;
+                foreach (string inner in Outside(c))
+                    yield return inner;
+            }
+        }
+
         public void Dispose()
         {
             On(() => Main.Close());
@@ -133,6 +151,7 @@ namespace Tests
             Assert.Equal("Today", viewer.On(() => viewer.Properties["currentview"]));
             Assert.Equal("Landscape", viewer.On(() => viewer.Properties["orientation"]));
             Assert.NotNull(viewer.On(() => Utility.GetImage("view_today.png")));
+            Assert.Empty(viewer.OutsideTheForm());
             Assert.Equal(new[] { "Stand-up", "Review" }, viewer.On(() => Ui.Field<FancyGrid>(today, "fancyGridListOfEntries").Rows.Select(r => ((xmlDataEntry)r.Cells[6].Data).subject).ToArray()));
             Assert.Equal("Stand-up", ((xmlDataEntry)Detail).subject);
             Assert.True(viewer.On(() => Ui.Field<MultiLineLabel>(viewer.Find<DetailedView>(), "multiLineLabelSubject").Text == "Stand-up"));
@@ -226,6 +245,7 @@ namespace Tests
                 viewer.On(() => viewer.Properties["orientation"] = "Portrait");
                 ThreeMonthView months = viewer.Find<ThreeMonthView>();
                 Assert.True(viewer.On(() => months.Width > months.Height));
+                Assert.Empty(viewer.OutsideTheForm());
             }
             finally
             {

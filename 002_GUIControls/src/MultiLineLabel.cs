@@ -45,15 +45,19 @@ namespace GUI_Controls
             UpdateRequestedHeight();
         }
 
-        private void UpdateRequestedHeight()
+        /// <summary>Measured as FixedLabel measures when it paints: wrapped to the width, plus one.</summary>
+        private int MeasureHeight(int width)
         {
-            int height;
-            // Measured as FixedLabel measures when it paints: wrapped to the control width, plus one.
             using (Bitmap bmp = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(bmp))
             {
-                height = ((int)g.MeasureString(this.Text, this.Font, this.Width).Height) + 1;
+                return ((int)g.MeasureString(this.Text, this.Font, width).Height) + 1;
             }
+        }
+
+        private void UpdateRequestedHeight()
+        {
+            int height = MeasureHeight(this.Width);
             if (height == i_intRequestedHeight)
                 return;
 
@@ -62,6 +66,15 @@ namespace GUI_Controls
                 RequestedHeightChanged(this, EventArgs.Empty);
             else
                 this.Height = height;
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            // Where nobody listens, the label keeps the height that its text needs at the width it
+            // is given, also when a docking parent lays it out.
+            if (RequestedHeightChanged == null)
+                height = MeasureHeight(width);
+            base.SetBoundsCore(x, y, width, height, specified);
         }
     }
 }
