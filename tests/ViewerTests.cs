@@ -35,7 +35,7 @@ namespace Tests
             DataLoaderTests.WriteData(dir,
                 string.Join("\n", entry("Stand-up", today.AddHours(9), today.AddHours(9.5)), entry("Review", today.AddHours(14), today.AddHours(15)),
                     entry("Workshop", today.AddDays(2).AddHours(10), today.AddDays(2).AddHours(12))),
-                "",
+                "  <contact name=\"Al\" fullname=\"Al Beck\" />\n  <contact name=\"Zed\" />",
                 string.Join("\n", email("Bea", today.AddDays(-1)), email("Al", today.AddDays(-3)), email("Cy", today.AddHours(1))),
                 string.Join("\n", task("Report", "dueDate=\"" + DataLoaderTests.FileTime(today.AddHours(17)) + "\""), task("Sometime", ""),
                     task("Call", "dueDate=\"" + DataLoaderTests.FileTime(today.AddDays(1).AddHours(10)) + "\""),
@@ -216,6 +216,22 @@ namespace Tests
 
             viewer.On(() => Ui.ClickCell(grid, 1, 5));
             Assert.Equal("Bea", ((xmlDataEmail)Detail).from);
+        }
+
+        [Fact]
+        public void TheContactsViewListsTheContactsAndTheKeysShowEachInDetail()
+        {
+            // As a user switches views: through the hook, which sets currentview twice so that the
+            // list, built on the first, selects on the second.
+            KeyboardHook hook = Ui.Field<KeyboardHook>(viewer.Main, "hook");
+            viewer.On(() => KeyboardTests.Press(hook, new[] { Keys.ControlKey, Keys.ShiftKey, Keys.Tab }));
+            ContactList list = viewer.Find<ContactList>();
+            Assert.Equal(new[] { "Zed", "Al Beck" }, viewer.On(() => Column(Ui.Field<FancyGrid>(list, "fancyGridListOfContacts"), 0)));
+            Assert.Equal("Zed", ((xmlDataContact)Detail).name);
+            Assert.True(viewer.On(() => Ui.Field<MultiLineLabel>(viewer.Find<DetailedView>(), "labelName").Text == "Zed"));
+
+            viewer.On(() => KeyboardTests.Press(hook, new[] { Keys.Down }));
+            Assert.Equal("Al Beck", ((xmlDataContact)Detail).fullname);
         }
 
         [Fact]
