@@ -14,7 +14,6 @@ namespace HPIA_Viewer.Controls
     public class ContactList : BaseUserControl, ISanitizedKeyboardInterface
     {
         private FancyGrid fancyGridListOfContacts;
-        private xmlDataContact i_SelectedContact;
         private Row lastrow = null;
 
         /// <summary>
@@ -55,7 +54,7 @@ namespace HPIA_Viewer.Controls
             else if (strKey == DataConstants.c_strDetailedInformationSourceObject.ToLower())
             {
                 // Any other object published as the detail source clears this list's highlight.
-                if (i_SelectedContact != this.Properties.GetObjValue(DataConstants.c_strDetailedInformationSourceObject) && lastrow != null)
+                if (lastrow != null && lastrow.Cells[0].Tag != this.Properties.GetObjValue(DataConstants.c_strDetailedInformationSourceObject))
                 {
                     lastrow.BackColor = Color.Empty;
                     this.fancyGridListOfContacts.Refresh();
@@ -76,13 +75,11 @@ namespace HPIA_Viewer.Controls
         }
 
         /// <summary>
-        /// Highlights the row and publishes its contact; a null row publishes no contact.
+        /// Highlights the row and publishes its contact; a null row publishes no contact. The row
+        /// is highlighted first, so the list sees its own contact come back as the one selected.
         /// </summary>
         private void SelectRow(Row therow)
         {
-            this.i_SelectedContact = therow == null ? null : (xmlDataContact)therow.Cells[0].Tag;
-            this.Properties.SetObjValue(DataConstants.c_strDetailedInformationSourceObject, this.i_SelectedContact);
-
             if (this.lastrow != null)
             {
                 this.lastrow.BackColor = Color.Empty;
@@ -93,6 +90,7 @@ namespace HPIA_Viewer.Controls
                 this.fancyGridListOfContacts.ScrollToRow(therow.Index);
             }
             this.lastrow = therow;
+            this.Properties.SetObjValue(DataConstants.c_strDetailedInformationSourceObject, therow == null ? null : therow.Cells[0].Tag);
             this.fancyGridListOfContacts.Refresh();
         }
 
