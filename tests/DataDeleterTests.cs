@@ -58,7 +58,8 @@ namespace Tests
         public void DeletesDataLogsHpFolderAndRegistryKeys()
         {
             string bob = Profile("bob");
-            Profile("amy");
+            string amy = Profile("amy");
+            Touch(Path.Combine(amy, "Hp", "Other", "readme.txt"));
             Touch(Path.Combine(bob, "Hp", "HPQL_Data", "calendar.xml"));
             Touch(Path.Combine(bob, "Hp", "HPQL_Data", "sub", "tasks.xml"));
             Touch(Path.Combine(bob, "Hp", "HPQL_Logs", "viewer.log"));
@@ -72,6 +73,7 @@ namespace Tests
             Assert.False(Directory.Exists(hpql));
             Assert.False(Directory.Exists(Path.GetDirectoryName(hpql)));
             Assert.True(Directory.Exists(other));
+            Assert.True(File.Exists(Path.Combine(amy, "Hp", "Other", "readme.txt")));
             Assert.DoesNotContain("Didn't find", stderr);
         }
 

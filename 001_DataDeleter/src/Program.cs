@@ -106,12 +106,10 @@ namespace DataDeleter
                             Error(de, c_strCouldntDeleteUserHPQLLogDirectory + hpqlLogsDir, sb);
                         }
                     }
-                    if (Directory.Exists(hpDir))
+                    if (Directory.Exists(hpDir) && Directory.GetFileSystemEntries(hpDir).Length == 0)
                     {
-                        // Directory.Delete without recursion succeeds only when the Hp folder is
-                        // empty, so it is removed only if the product's folders were its sole
-                        // contents. Otherwise it throws and the outer catch abandons the remaining
-                        // profiles and the whole registry pass.
+                        // The Hp folder is removed only if the product's folders were its sole
+                        // contents; anything else in it is kept, with the folder.
                         Directory.Delete(hpDir);
                     }
                 }
@@ -135,6 +133,7 @@ namespace DataDeleter
                         // logged and deleted.
                         if (key != null)
                         {
+                            key.Close();
                             sb.AppendLine(strKeyToDelete);
                             Registry.Users.DeleteSubKeyTree(strKeyToDelete);
                         }
@@ -150,6 +149,7 @@ namespace DataDeleter
                         }
                         regSubKeys = software.GetSubKeyNames();
                         regValues = software.GetValueNames();
+                        software.Close();
                         if (regSubKeys.Length == 0 && regValues.Length == 0)
                         {
                             sb.AppendLine(strKeyToDelete);
