@@ -84,9 +84,12 @@ namespace Tests
                 span.RowSpan = 2;
                 span.ColSpan = 2;
                 grid.SetCell(2, 3, "Last");
+                // A header wider than every data row gets its columns too, so it can be painted.
+                grid.SetCell(-1, 4, "Wide").ColSpan = 2;
                 grid.SuspendCellLayout = false;
+                grid.Refresh();
                 Assert.Equal(3, grid.Rows.Count);
-                Assert.Equal(4, grid.ColSizes.Count);
+                Assert.Equal(6, grid.ColSizes.Count);
 
                 List<string> clicks = new List<string>();
                 grid.CellClicked += (g, row, col, cell) => clicks.Add("cell " + row + "," + col + " " + cell.Data);
@@ -196,6 +199,10 @@ namespace Tests
 
             Assert.Equal(new[] { 10, 0, 10, 5, 6, 5 }, scrolled);
             Assert.Equal(0.5, bar.PercentValue);
+            // A range that shrinks below the value takes the value with it.
+            bar.Max = 4;
+            Assert.Equal(4, bar.Value);
+            Assert.Equal(1, bar.PercentValue);
         }
 
         [Fact]

@@ -109,7 +109,9 @@ namespace GUI_Controls
             TodaysCell = null;
             LastDayClicked = null;
 
-            Font fontBold = new Font("Futura", Font.Size, FontStyle.Bold);
+            // The previous grid's bold font goes with its cleared rows.
+            if (i_fontBold != null) i_fontBold.Dispose();
+            Font fontBold = i_fontBold = new Font("Futura", Font.Size, FontStyle.Bold);
             ContentAlignment alignment = ContentAlignment.MiddleCenter;
             // Indexed by DayOfWeek, so column 0 is always Sunday whatever the culture's first day
             // of week.
@@ -237,6 +239,7 @@ namespace GUI_Controls
         private Cell SelectedCell = null;
         private int i_intNumDays;
         private int i_intFirstDay;
+        private Font i_fontBold;
         #endregion
 
         private void fancyGridCalender_CellClicked(FancyGrid grid, int row, int column, Cell thecell)

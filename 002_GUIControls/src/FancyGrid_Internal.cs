@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using GUI_Controls.Sizing;
 
@@ -108,7 +109,7 @@ namespace GUI_Controls
             {
                 if (this.i_HeaderRow == null)
                 {
-                    this.i_HeaderRow = new Row(this);
+                    this.i_HeaderRow = this.CreateNewRow();
                 }
 
                 return this.i_HeaderRow;
@@ -713,7 +714,8 @@ namespace GUI_Controls
             {
                 return;
             }
-            foreach (Row row in this.Rows)
+            // The header row counts too, as its cells are drawn over the same columns.
+            foreach (Row row in this.Rows.Concat(new Row[] { this.i_HeaderRow }))
             {
                 if (row == null)
                     continue;
@@ -881,6 +883,7 @@ namespace GUI_Controls
                 SizeF wordsize = g.MeasureString(data, thecell.Font, drawcontent.Width);
 
                 g.DrawString(thecell.Data.ToString(), thecell.Font, GetBrush(thecell.ForeColor), drawcontent, formatter);
+                formatter.Dispose();
             }
         }
 

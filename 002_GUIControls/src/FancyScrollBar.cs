@@ -147,6 +147,8 @@ namespace GUI_Controls
             set
             {
                 i_intMin = value;
+                // A value below the new minimum is brought back into the range.
+                i_intValue = Math.Min(Math.Max(i_intValue, Min), Max);
                 resizeScrollButton();
             }
         }
@@ -161,6 +163,8 @@ namespace GUI_Controls
             set
             {
                 i_intMax = value;
+                // A value above the new maximum is brought back into the range.
+                i_intValue = Math.Min(Math.Max(i_intValue, Min), Max);
                 resizeScrollButton();
             }
         }
@@ -184,8 +188,8 @@ namespace GUI_Controls
         {
             get
             {
-                // Example: with Min 0, Max 10 and Value 5, this gives 0.5.
-                return (Value - Min) / (double)(Max - Min);
+                // Example: with Min 0, Max 10 and Value 5, this gives 0.5. An empty range gives 0.
+                return Max == Min ? 0 : (Value - Min) / (double)(Max - Min);
             }
             set
             {

@@ -87,7 +87,9 @@ namespace GUI_Controls
             }
 
 
-            e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), r, stF);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                e.Graphics.DrawString(this.Text, this.Font, brush, r, stF);
+            stF.Dispose();
             base.OnPaint(e);
         }
 

@@ -46,7 +46,7 @@ namespace GUI_Controls.Sizing
                 // Any '.' is swapped for the current culture's separator, so "12.5" parses where
                 // the decimal mark is a comma.
                 if (strValue != null)
-                    strValue = strValue.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
+                    strValue = strValue.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                 if (strValue != null && strValue.Trim().Length > 0)
                 {
                     // Only a '%' after the first character marks a percentage.
