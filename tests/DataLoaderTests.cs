@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -68,14 +69,14 @@ namespace Tests
             DateTime today = DateTime.Today;
             WriteData(dir,
                 Entry("Review", today.AddDays(1).AddHours(10), today.AddDays(1).AddHours(11), "location=\"Room 2\" organizer=\"Ann\" priority=\"High\"",
-                    "    <requiredAttendees>\n      <attendee>Bob</attendee>\n      <attendee>Cy</attendee>\n    </requiredAttendees>\n    <body>Agenda</body>") + "\n" +
+                    "    <requiredAttendees><attendee>Bob</attendee><attendee>Cy</attendee></requiredAttendees>\n    <body>Agenda</body>") + "\n" +
                 Entry("Stand-up", today.AddHours(9), today.AddHours(9.25)),
                 "  <contact name=\"zed\" fullname=\"Zed Young\" email=\"zed@example.org\" />\n" +
-                "  <contact name=\"team\" fullname=\"Amy Ames\">\n    <notes>Lead</notes>\n    <addresses>\n      <address>a@example.org</address>\n      <address>b@example.org</address>\n    </addresses>\n  </contact>",
+                "  <contact name=\"team\" fullname=\"Amy Ames\">\n    <notes>Lead</notes>\n    <addresses><address>a@example.org</address><address>b@example.org</address></addresses>\n  </contact>",
                 "  <email subject=\"Hello\" from=\"Ann\" importance=\"High\" hasAttachments=\"true\" date=\"" + FileTime(today.AddHours(8)) + "\">\n" +
                 "    <body>" + Convert.ToBase64String(Encoding.ASCII.GetBytes("Body text")) + "</body>\n" +
                 "    <to>\n      <address>me@example.org</address>\n    </to>\n" +
-                "    <cc>\n      <address>cc1@example.org</address>\n      <address>cc2@example.org</address>\n    </cc>\n  </email>",
+                "    <cc><address>cc1@example.org</address><address>cc2@example.org</address></cc>\n  </email>",
                 "  <task subject=\"Later\" priority=\"High\" dueDate=\"" + FileTime(today.AddDays(2)) + "\">\n    <body>Do it</body>\n  </task>\n" +
                 "  <task subject=\"Whenever\" />");
 
@@ -141,6 +142,20 @@ namespace Tests
                 Assert.Equal(xmlDataEntryBusyStatus.tentative, e.busyStatus);
                 Assert.True(e.recurring);
             });
+
+            // A weekday series (DailyWeekday) skips Saturday and Sunday; after a series with no known pattern, the next entry is read.
+            WriteData(dir,
+                Entry("Daily", start, start.AddHours(1), "recurring=\"true\"",
+                    "    <recurrence occurrenceCount=\"0\" startDate=\"" + FileTime(start) + "\" endDate=\"" + FileTime(start.AddDays(56)) + "\" maxDaysBefore=\"7\" maxDaysAfter=\"7\">\n" +
+                    "      <DailyWeekday />\n    </recurrence>") + "\n" +
+                Entry("Odd", start, start.AddHours(1), "recurring=\"true\"",
+                    "    <recurrence occurrenceCount=\"0\" startDate=\"" + FileTime(start) + "\" endDate=\"" + FileTime(start.AddDays(56)) + "\" maxDaysBefore=\"7\" maxDaysAfter=\"7\" />") + "\n" +
+                Entry("After", today.AddHours(12), today.AddHours(13)),
+                "", "", "");
+            data = Read();
+            List<DateTime> weekdays = Enumerable.Range(-7, 14).Select(d => today.AddDays(d).AddHours(9)).Where(d => d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday).ToList();
+            Assert.Equal(weekdays, data.entry.Where(e => e.subject == "Daily").Select(e => e.startDateTime));
+            Assert.Contains(data.entry, e => e.subject == "After");
         }
 
         [Fact]
@@ -158,6 +173,17 @@ namespace Tests
 
             Assert.Equal(new[] { xmlDataEntryBusyStatus.ooo, xmlDataEntryBusyStatus.busy, xmlDataEntryBusyStatus.free }, data.entry.Select(e => e.busyStatus).ToArray());
             Assert.Equal(new[] { "Away", "Plain" }, xmlDataEntry.GetEntriesBetween(today.AddHours(12), today.AddHours(14), data.entry).Select(e => e.subject));
+        }
+
+        [Fact]
+        public void FileTimesAndWrappedLinesLoseNothing()
+        {
+            // A zero file time is no date (MinValue) in any time zone, and converts back to zero.
+            Assert.Equal(DateTime.MinValue, Utility.ParseFileTime(0UL));
+            Assert.Equal(0UL, Utility.ParseFileTime(Utility.ParseFileTime(0UL)));
+            // A word longer than a line is cut, and its next letter starts the next line.
+            string nl = Environment.NewLine;
+            Assert.Equal("abcdef" + nl + "ghijkl" + nl, Utility.LimitLineLength("abcdefghijkl", 5));
         }
 
         [Fact]

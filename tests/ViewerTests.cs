@@ -235,6 +235,60 @@ namespace Tests
         }
 
         [Fact]
+        public void NewDataRebuildsTheListsAndSelectsAfresh()
+        {
+            xmlData original = viewer.On(() => (xmlData)viewer.Properties.GetObjValue("Data"));
+            Action<xmlData> load = data => viewer.On(() => viewer.Properties.SetObjValue("Data", data));
+            viewer.On(() => viewer.Properties["currentview"] = "Email");
+            EmailList emails = viewer.Find<EmailList>();
+            viewer.On(() => viewer.Properties["currentview"] = "Today");
+            try
+            {
+                viewer.On(() => Ui.ClickCell(Ui.Field<FancyGrid>(viewer.Find<CalendarTodaySummary>(), "fancyGridListOfEntries"), 1, 2));
+                viewer.On(() => Ui.ClickCell(Ui.Field<FancyGrid>(viewer.Find<TasksSummary>(), "fancyGridListOfTasks"), 3, 2));
+
+                // Nothing today: the task list, now shorter, selects its first task.
+                load(new xmlData { entry = original.entry.Where(e => e.subject == "Workshop").ToArray(), task = new[] { new xmlDataTask { subject = "Only" } } });
+                Assert.Equal("Only", ((xmlDataTask)Detail).subject);
+
+                // Today's entries again: the entry shown before is not among them, so the first is selected.
+                load(new xmlData { entry = original.entry, task = original.task });
+                Assert.Equal("Stand-up", ((xmlDataEntry)Detail).subject);
+
+                load(new xmlData { entry = original.entry, task = original.task, email = new[] { new xmlDataEmail { from = "Dee", subject = "From Dee", dateDateTime = DateTime.Today } } });
+                Assert.Equal(new[] { "Dee" }, viewer.On(() => Column(Ui.Field<FancyGrid>(emails, "fancyGridEmails"), 3)));
+            }
+            finally
+            {
+                load(original);
+            }
+        }
+
+        [Fact]
+        public void DetailedViewReleasesTheLastIconsAndScrollsNoFurtherThanTheEnd()
+        {
+            DateTime start = DateTime.Today.AddHours(20);
+            Func<xmlDataEntry> series = () => new xmlDataEntry { subject = "Series", recurring = true, startDateTime = start, endDateTime = start.AddHours(1), body = string.Join("\n", Enumerable.Range(1, 100)) };
+            DetailedView details = viewer.Find<DetailedView>();
+            Panel icons = viewer.On(() => Ui.Field<Panel>(details, "panelIcons"));
+            Panel entry = viewer.On(() => Ui.Field<Panel>(details, "panelEntry"));
+            viewer.On(() => viewer.Properties.SetObjValue("DetailedInformationSourceObject", series()));
+            Control icon = viewer.On(() => icons.Controls[0]);
+            viewer.On(() => viewer.Properties.SetObjValue("DetailedInformationSourceObject", series()));
+            Assert.True(icon.IsDisposed);
+
+            // Page Down well past the end; the first Up then moves the text.
+            KeyboardHook hook = Ui.Field<KeyboardHook>(viewer.Main, "hook");
+            viewer.On(() => viewer.Views.TabCurrent = details);
+            for (int i = 0; i < 30; i++)
+                viewer.On(() => KeyboardTests.Press(hook, Keys.PageDown));
+            int end = viewer.On(() => entry.AutoScrollPosition.Y);
+            viewer.On(() => KeyboardTests.Press(hook, Keys.Up));
+            Assert.True(end < -100);
+            Assert.Equal(end + 10, viewer.On(() => entry.AutoScrollPosition.Y));
+        }
+
+        [Fact]
         public void ADayClickInThreeMonthViewOpensTheCalendarOnThatDay()
         {
             ThreeMonthView months = viewer.Find<ThreeMonthView>();

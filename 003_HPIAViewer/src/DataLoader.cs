@@ -120,8 +120,9 @@ namespace HPIA_Viewer
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                HPIAEventLog.Instance.Error(ex, ResourceLoader.GetInstance().GetStringValue("EVTLOG_ERRORLOADINFO"), "Directory");
             }
             finally
             {
@@ -201,7 +202,7 @@ namespace HPIA_Viewer
                                         {
                                             if (subReader2.NodeType == XmlNodeType.Element && subReader2.Name == "address")
                                             {
-                                                addy = subReader2.ReadElementString();
+                                                addy = subReader2.ReadString();
                                                 if (addy != null)
                                                 {
                                                     tmpAddresses.Add(addy);
@@ -349,6 +350,7 @@ namespace HPIA_Viewer
                                                 recurr.Daily.every = ulong.Parse(subReader.GetAttribute("every"));
                                                 break;
                                             case "DailyWeekly":
+                                            case "DailyWeekday":
                                                 recurr.DailyWeekday = new HPIA_Viewer.XmlInfo.xmlDataEntryRecurrenceDailyWeekday();
                                                 break;
                                             case "Weekly":
@@ -397,7 +399,7 @@ namespace HPIA_Viewer
                                         if (subReader.NodeType == XmlNodeType.Element && 
                                             subReader.Name.Contains("attendee"))
                                         {
-                                            strRequired = subReader.ReadElementString();
+                                            strRequired = subReader.ReadString();
                                             if (strRequired != null)
                                             {
                                                 tmpAttendees.Add(strRequired);
@@ -422,7 +424,7 @@ namespace HPIA_Viewer
                                         if (subReader.NodeType == XmlNodeType.Element && 
                                             subReader.Name.Contains("attendee"))
                                         {
-                                            strOptional = subReader.ReadElementString();
+                                            strOptional = subReader.ReadString();
                                             if (strOptional != null)
                                             {
                                                 tmpAttendees.Add(strOptional);
@@ -626,6 +628,11 @@ namespace HPIA_Viewer
                 else if (recurrence.Weekly != null)
                 {
                     IList<DayOfWeek> daysOfWeek = ParseDayOfWeek(recurrence.Weekly.onDays);
+                    // With no known weekday listed, the dates already recorded are kept.
+                    if (daysOfWeek.Count == 0)
+                    {
+                        break;
+                    }
                     // The check against prev forces at least one step forward, even when the
                     // current day already matches one of the listed days.
                     while (!daysOfWeek.Contains(next.DayOfWeek) || next == prev)
@@ -658,9 +665,10 @@ namespace HPIA_Viewer
                 }
                 else
                 {
-                    // A recurrence element with no known pattern only logs this error. next is not
-                    // moved, so the date stays the same on each pass.
+                    // A recurrence element with no known pattern logs this error, and only the
+                    // dates already recorded are kept, as next cannot be moved.
                     HPIAEventLog.Instance.Error(new ArgumentException(), "Unknown recurrance type", null);
+                    break;
                 }
 
                 // set proper time in case Fuzzy or Epoch crossed a DST boundary
@@ -939,7 +947,7 @@ namespace HPIA_Viewer
                                          {
                                              if (subReader2.NodeType == XmlNodeType.Element && subReader2.Name == "address")
                                              {
-                                                 strTo = subReader2.ReadElementString();
+                                                 strTo = subReader2.ReadString();
                                                  if (strTo != null)
                                                  {
                                                      tmpTo.Add(strTo);
@@ -961,7 +969,7 @@ namespace HPIA_Viewer
                                         {
                                             if (subReader2.NodeType == XmlNodeType.Element && subReader2.Name == "attachment")
                                             {
-                                                strAttachments = subReader2.ReadElementString();
+                                                strAttachments = subReader2.ReadString();
                                                 if (strAttachments != null)
                                                 {
                                                     tmpAttachs.Add(strAttachments);
@@ -982,7 +990,7 @@ namespace HPIA_Viewer
                                         {
                                             if (subReader2.NodeType == XmlNodeType.Element && subReader2.Name == "address")
                                             {
-                                                strCC = subReader2.ReadElementString();
+                                                strCC = subReader2.ReadString();
                                                 if (strCC != null)
                                                 {
                                                     tmpCC.Add(strCC);
@@ -1003,7 +1011,7 @@ namespace HPIA_Viewer
                                         {
                                             if (subReader2.NodeType == XmlNodeType.Element && subReader2.Name == "address")
                                             {
-                                                strBCC = subReader2.ReadElementString();
+                                                strBCC = subReader2.ReadString();
                                                 if (strBCC != null)
                                                 {
                                                     tmpBCC.Add(strBCC);

@@ -141,6 +141,7 @@ namespace HPIA_Viewer
                     }
                 }
             }
+            reader.Close();
             return true;
         }                       
 	

@@ -95,10 +95,10 @@ namespace HPIA_Viewer
                         try
                         {
                             // There is no whitespace since start, so the word is cut at the
-                            // current position instead.
+                            // current position instead, which starts the next line.
                             if (lastWhiteSpace <= start)
                             {
-                                lastWhiteSpace = i;
+                                lastWhiteSpace = i - 1;
                                 writer.WriteLine(currentLine.Substring(start, i - start));
                             }
                             else
@@ -238,8 +238,9 @@ namespace HPIA_Viewer
         }
 
         /// <summary>
-        /// Values in year 1601, which include a zero FILETIME, become DateTime.MinValue. So do
-        /// values above long.MaxValue, which turn negative in the cast and make FromFileTime throw.
+        /// Values up to year 1601, which include a zero FILETIME in any time zone, become
+        /// DateTime.MinValue. So do values above long.MaxValue, which turn negative in the cast and
+        /// make FromFileTime throw.
         /// </summary>
         public static DateTime ParseFileTime(UInt64 value)
         {
@@ -247,7 +248,7 @@ namespace HPIA_Viewer
             try
             {
                 dtmValue = DateTime.FromFileTime((long)value);
-                if (dtmValue.Year == 1601)
+                if (dtmValue.Year <= 1601)
                 {
                     dtmValue = DateTime.MinValue;
                 }
@@ -262,9 +263,10 @@ namespace HPIA_Viewer
 
         public static UInt64 ParseFileTime(DateTime dtmValue)
         {
-            if (dtmValue.Year == 1600)
+            // Dates before any file time, as the DateTime.MinValue that stands for none, give 0.
+            if (dtmValue.Year <= 1600)
             {
-                dtmValue = DateTime.MinValue;
+                return 0;
             }
 
             return (UInt64)dtmValue.ToFileTime();

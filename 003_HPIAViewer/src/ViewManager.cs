@@ -354,11 +354,10 @@ public class ViewManager
 
     public void RedoLayout(Control strTarget, string strView)
     {
-        // The view looked up by name is used directly, without Resolve, so its includes and nested
-        // panels keep their unresolved form.
+        // The view looked up by name is resolved as the root view is, includes and all.
         strTarget.SuspendLayout();
 
-        RedoLayout(strTarget, GetView(strView));
+        RedoLayout(strTarget, Resolve(i_properties, strView));
 
         strTarget.ResumeLayout();
     }
@@ -398,7 +397,7 @@ public class ViewManager
             try
             {
                 // Missing bounds default to min 0, pref 50 and max 10000 before property lookup; a
-                // failure here adds no entry and shifts later sizes onto the wrong controls.
+                // failure here adds those defaults, so later sizes stay on their controls.
                 listSizes.Add(new FlexibleSize(Properties.QuickLookup(NullReplace(view.Min, "0")),
                     Properties.QuickLookup(NullReplace(view.Pref, "50")),
                     Properties.QuickLookup(NullReplace(view.Max, "10000"))));
@@ -410,6 +409,7 @@ public class ViewManager
 
                 MessageBox.Show(ResourceLoader.GetFormattedString("EVTLOGREBUILDLAYOUTERROR",
                     view.Name, view.Min, view.Pref, view.Max));
+                listSizes.Add(new FlexibleSize("0", "50", "10000"));
             }
 
             // GetControl returns the cached control for an equal element, so an unchanged layout
@@ -598,7 +598,7 @@ public class ViewManager
 
             // Font size is adjusted by the anti-scale ratio.
             float fltFontSize = element.FontSize != null ?
-                float.Parse(element.FontSize.Replace(".", System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)) : 
+                float.Parse(element.FontSize.Replace(".", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)) : 
                 fontOriginal.Size;
 
             fltFontSize *= fltAntiScaleRatio;

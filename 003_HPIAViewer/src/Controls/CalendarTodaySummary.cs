@@ -51,6 +51,8 @@ namespace HPIA_Viewer.Controls
         {
             this.fancyGridListOfEntries.SuspendCellLayout = true;
             this.fancyGridListOfEntries.Rows.Clear();
+            // The old rows are gone; the loop below finds the remembered row again, if it is there.
+            this.i_LastRow = null;
             this.fancyGridListOfEntries.CollumnRenderers.Clear();
             // One renderer per column, by index. Only column 6 is custom drawn, by
             // DrawCalendarCell; null leaves the default drawing.
@@ -228,6 +230,7 @@ namespace HPIA_Viewer.Controls
                     g.DrawString(" (" + curEntry.location + ")", thecell.Font,
                                  brush, rect, textprops);
                 }
+                textprops.Dispose();
             }
         }
 

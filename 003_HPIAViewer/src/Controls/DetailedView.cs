@@ -158,6 +158,20 @@ namespace HPIA_Viewer.Controls
         }
 
         /// <summary>
+        /// Releases the icons of the previous item, with their tooltips.
+        /// </summary>
+        private void DisposeIcons()
+        {
+            Control[] icons = new Control[panelIcons.Controls.Count];
+            panelIcons.Controls.CopyTo(icons, 0);
+            foreach (Control icon in icons)
+            {
+                i_IconToolTip.SetToolTip(icon, null);
+                icon.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Builds the icon column and the text fields for an appointment. The panel is hidden while
         /// it is rebuilt so a half-built layout is never painted.
         /// </summary>
@@ -167,6 +181,7 @@ namespace HPIA_Viewer.Controls
             panelEntry.SuspendLayout();
             // Icons from the previous appointment are dropped, so the column shows only this
             // entry's flags.
+            DisposeIcons();
             panelIcons.Controls.Clear();
             if (entry.recurring)
             {
@@ -299,6 +314,7 @@ namespace HPIA_Viewer.Controls
         {
             panelEntry.Visible = false;
             panelEntry.SuspendLayout();
+            DisposeIcons();
             panelIcons.Controls.Clear();
             // Any non-null priority adds an icon slot. Only "High", compared case-insensitively,
             // gets an image and tooltip.
@@ -463,8 +479,8 @@ namespace HPIA_Viewer.Controls
         #region ISanitizedInterface Members
 
         /// <summary>
-        /// Arrows move 10 pixels and page keys 100. The position is clamped at zero only. Windows
-        /// Forms limits the positive value to the panel's scroll range when it is assigned.
+        /// Arrows move 10 pixels and page keys 100. The position is kept between zero and the end
+        /// of the shown panel's content.
         /// </summary>
         public bool KeyPressed(SanitizedInput WhatKey, bool Ctrl, bool Shift)
         {
@@ -490,7 +506,8 @@ namespace HPIA_Viewer.Controls
             }
             // One position drives both panels, so switching between a contact and an entry keeps
             // the scroll offset. Any other key simply re-applies the current position.
-            i_intScrollPos = Math.Max(0, i_intScrollPos);
+            Panel shown = panelContact.Visible ? panelContact : panelEntry;
+            i_intScrollPos = Math.Max(0, Math.Min(i_intScrollPos, shown.DisplayRectangle.Height - shown.ClientSize.Height));
             Point p = new Point(0, i_intScrollPos);
             panelContact.AutoScrollPosition = p;
             panelEntry.AutoScrollPosition = p;

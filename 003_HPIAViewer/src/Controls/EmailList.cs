@@ -25,6 +25,7 @@ namespace HPIA_Viewer.Controls
         private Row i_SelectedRow;
         private xmlDataEmail i_SelectedEmail;
         private bool blnChangingSortMethod = false;
+        private Font i_fontBold;
 
         #region Constructor
 
@@ -63,7 +64,7 @@ namespace HPIA_Viewer.Controls
             // not the active sort.
             Cell c = fancyGridEmails.SetCell(-1, Collumn, img);
             c.AutoWrap = false;
-            c.Tag = i_LastSortType;
+            c.Tag = OnlyIfThisSortType;
         }
 
         /// <summary>
@@ -76,8 +77,8 @@ namespace HPIA_Viewer.Controls
             fancyGridEmails.SuspendCellLayout = true;
             int intCurColumn = 0;//A counter that counts up the current column, while we process our columns
 
-            // The sorted copy is built only when none exists. Later calls reuse the existing list
-            // and its current order.
+            // The sorted copy is built only when none exists, as after new data. Later calls reuse
+            // the existing list and its current order.
             if (i_listSortedEmails == null)
             {
                 if (this.Data != null && this.Data.email != null)
@@ -116,7 +117,9 @@ namespace HPIA_Viewer.Controls
             ResourceLoader loader = ResourceLoader.GetInstance();
 
             fancyGridEmails.HeaderRow.Cells.Clear();
-            Font fontBold = new Font(fancyGridEmails.Font, FontStyle.Bold);
+            // The previous headers' bold font goes with the cleared header cells.
+            if (i_fontBold != null) i_fontBold.Dispose();
+            Font fontBold = i_fontBold = new Font(fancyGridEmails.Font, FontStyle.Bold);
 
             if (i_LastSortType == SortType.CC)
             {
@@ -680,6 +683,8 @@ namespace HPIA_Viewer.Controls
         {
             if (strKey == null || strKey == "Data".ToLower())
             {
+                // New data is sorted afresh.
+                i_listSortedEmails = null;
                 LoadData();
             }
             else if (strKey == "DetailedInformationSourceObject".ToLower())
@@ -727,9 +732,9 @@ namespace HPIA_Viewer.Controls
                 if (thecell != null && thecell.Tag != null)
                 {
                     // Header cells carry their SortType in Tag. Writing the property raises
-                    // PropertyModified, which routes to ChangeSortMethod. The sort-indicator cells
-                    // are tagged with the sort type current when they were built, so clicking one
-                    // re-selects that type and toggles its direction.
+                    // PropertyModified, which routes to ChangeSortMethod. A sort-indicator cell is
+                    // tagged with the sort type of its column, so clicking one sorts by that column,
+                    // or toggles the direction when it is already the sort.
                     this.Properties.SetObjValue("EmailSortMethod", thecell.Tag);
                 }
             }

@@ -57,6 +57,8 @@ namespace HPIA_Viewer.Controls
                 {
                     int currentRow = 0;
                     this.fancyGridListOfTasks.Rows.Clear();
+                    // The old rows are gone with the rebuild.
+                    lastrow = null;
                     // MaxValue never equals a real date, so the first task always starts a new
                     // date group and gets a label.
                     DateTime currentDate = DateTime.MaxValue;
@@ -182,8 +184,8 @@ namespace HPIA_Viewer.Controls
 
                     string props = this.Properties["NumberOfTodayEntries"];
                     // When today's calendar has no entries, this task list takes over the
-                    // selection. The previously chosen row is kept if there is one. int.Parse
-                    // throws if the property is not numeric.
+                    // selection, from the first of the rebuilt rows. int.Parse throws if the
+                    // property is not numeric.
                     if (props != null && int.Parse(props) == 0 && this.fancyGridListOfTasks.Rows.Count > 0)
                     {
                         Row therow = (lastrow == null ? fancyGridListOfTasks.Rows[0] : lastrow);
@@ -328,9 +330,9 @@ namespace HPIA_Viewer.Controls
         private void SelectRow(int row, Row therow)
         {  
             // Same mapping as a click, but it leaves TodayViewActiveLayout unchanged and scrolls
-            // the row into view.
+            // the row into view. A row left from earlier, longer data selects no task.
             if (this.Data != null && null != this.Data.task
-                && this.Data.task.Length > 0)
+                && this.Data.task.Length > row)
             {
                 this.i_SelectedTask = this.Data.task[row];
             }

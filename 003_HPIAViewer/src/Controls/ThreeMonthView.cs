@@ -140,8 +140,10 @@ namespace HPIA_Viewer.Controls
             }
 
             // Re-centres so the selected month sits in the middle calendar; this runs even when no
-            // key matched.
-            FirstDisplayedMonth = this.calender1.SelectedDate.AddMonths(-1);
+            // key matched, and then, with no date selected yet, centres on today.
+            if (this.calender1.SelectedDate.Year >= 1601)
+                dtmSelected = this.calender1.SelectedDate;
+            FirstDisplayedMonth = dtmSelected.AddMonths(-1);
 
             return false;
         }
