@@ -188,7 +188,7 @@ namespace HPIA_Viewer.Controls
                     // property is not numeric.
                     if (props != null && int.Parse(props) == 0 && this.fancyGridListOfTasks.Rows.Count > 0)
                     {
-                        Row therow = (lastrow == null ? fancyGridListOfTasks.Rows[0] : lastrow);
+                        Row therow = fancyGridListOfTasks.Rows[0];
                         SelectRow(therow.Index, therow);
                         // This tab is only made current while the Today view is showing.
                         bool ViewActive = this.Properties["currentview"] == "Today";
