@@ -158,7 +158,7 @@ namespace GUI_Controls {
             // 20 rows, height 230, header shown, RowHeight 20 gives floor(210/20)=10 visible, so
             // Maximum is 10. Clamped at 0 when every row fits. RowHeight of 0 makes the division
             // yield infinity or NaN.
-            i_scrollbar.Maximum = System.Math.Max(0, i_innerGrid.Rows.Count - (int)(System.Math.Floor((double)(i_innerGrid.Height - i_innerGrid.RowHeight * (ShowHeaderRow ? 1 : 0)) / (double)i_innerGrid.RowHeight)));
+            i_scrollbar.Maximum = System.Math.Max(0, i_innerGrid.Rows.Count - (int)(System.Math.Floor((double)(i_innerGrid.Height - i_innerGrid.RowHeight * (ShowHeaderRow ? 1 : 0)) / i_innerGrid.RowHeight)));
             i_scrollbar.Minimum = 0;
         }
 

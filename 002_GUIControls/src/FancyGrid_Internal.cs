@@ -74,7 +74,7 @@ namespace GUI_Controls
                 // 220, RowHeight 20, header shown gives (220-20)/20 = 10 visible rows, so the cap
                 // is 20. With fewer rows than fit, this goes negative and the next line clamps it
                 // to 0.
-                this.i_intFakeScrollRow = Math.Min(this.Rows.Count - (int)Math.Floor((double)(this.Height - this.RowHeight * (this.ShowHeaderRow ? 1 : 0)) / (double)this.RowHeight), value);
+                this.i_intFakeScrollRow = Math.Min(this.Rows.Count - (int)Math.Floor((double)(this.Height - this.RowHeight * (this.ShowHeaderRow ? 1 : 0)) / this.RowHeight), value);
                 this.i_intFakeScrollRow = Math.Max(0, this.i_intFakeScrollRow);
             }
         }
@@ -287,14 +287,14 @@ namespace GUI_Controls
                 FancyGrid.IDrawCellsDelegate drawcell = this.CollumnRenderers.Count > intCurrCol ? this.CollumnRenderers[intCurrCol] : null;
                 drawcell = drawcell != null ? drawcell : new FancyGrid.IDrawCellsDelegate(DefaultCellRenderer);
 
-                ContentAlignment intAlignment = thecell.Alignment;
+                ContentAlignment alignment = thecell.Alignment;
                 // Mirrors the x position and swaps left and right alignment only for the renderer
                 // call. The old alignment is put back afterwards so the cell's stored value is
                 // unchanged.
                 if (blnRightToLeft)
                 {
                     intX = gridRightEdge - (intX + intWidth);
-                    switch (intAlignment)
+                    switch (alignment)
                     {
                         case ContentAlignment.BottomLeft:
                             thecell.Alignment = ContentAlignment.BottomRight;
@@ -317,7 +317,7 @@ namespace GUI_Controls
                     }
                 }
                 drawcell(graphics, intX, intY, intWidth, intHeight, thecell);
-                thecell.Alignment = intAlignment;
+                thecell.Alignment = alignment;
 
             }
         }
@@ -594,24 +594,24 @@ namespace GUI_Controls
                         int intNewClickCol = Math.Max(0, intClickcol - i_intMaxColSpan);
                         for (int intCurrSearchRow = intSearchBoundsRow; intCurrSearchRow >= intNewClickRow && !blnFound; intCurrSearchRow--)
                         {
-                            Row intCurrRow = null;
+                            Row searchRow = null;
                             if (intCurrSearchRow == -1)
                             {
-                                intCurrRow = this.HeaderRow;
+                                searchRow = this.HeaderRow;
                             }
                             else if (this.Rows.Count > intCurrSearchRow)
                             {
-                                intCurrRow = this.Rows[intCurrSearchRow];
+                                searchRow = this.Rows[intCurrSearchRow];
                             }
 
                             for (int intCurrSearchCol = intSearchBoundsCol; intCurrSearchCol >= intNewClickCol && !blnFound; intCurrSearchCol--)
                             {
-                                Cell intCurrCell = null;
-                                if (intCurrRow.Cells.Count > intCurrSearchCol)
+                                Cell searchCell = null;
+                                if (searchRow.Cells.Count > intCurrSearchCol)
                                 {
-                                    intCurrCell = intCurrRow.Cells[intCurrSearchCol];
+                                    searchCell = searchRow.Cells[intCurrSearchCol];
                                 }
-                                if (intCurrCell != null && intCurrCell.Data != null && intCurrCell.RowSpan > intSearchBoundsRow - intCurrSearchRow && intCurrCell.ColSpan > intSearchBoundsCol - intCurrSearchCol)
+                                if (searchCell != null && searchCell.Data != null && searchCell.RowSpan > intSearchBoundsRow - intCurrSearchRow && searchCell.ColSpan > intSearchBoundsCol - intCurrSearchCol)
                                 {
                                     intClickcol = intCurrSearchCol;
                                     intClickrow = intCurrSearchRow;
@@ -823,7 +823,7 @@ namespace GUI_Controls
             if (typeof(Image).IsAssignableFrom(thecell.Data.GetType()))
             {
                 Image img = (Image)thecell.Data;
-                g.DrawImageUnscaled(img, GUI_Controls.FancyGrid_Internal.CenterContent(img.Width, img.Height, cellcontent, thecell.Alignment));
+                g.DrawImageUnscaled(img, CenterContent(img.Width, img.Height, cellcontent, thecell.Alignment));
             }
             else
             {
@@ -878,9 +878,6 @@ namespace GUI_Controls
                         formatter.Alignment = StringAlignment.Center;
                         break;
                 }
-
-                string data = thecell.Data.ToString();
-                SizeF wordsize = g.MeasureString(data, thecell.Font, drawcontent.Width);
 
                 g.DrawString(thecell.Data.ToString(), thecell.Font, GetBrush(thecell.ForeColor), drawcontent, formatter);
                 formatter.Dispose();

@@ -132,7 +132,7 @@ namespace GUI_Controls
             this.calenderSampleOneMonth.SelectedDate = new System.DateTime(2006, 11, 13, 0, 0, 0, 0);
             this.calenderSampleOneMonth.Size = new System.Drawing.Size(150, 181);
             this.calenderSampleOneMonth.TabIndex = 0;
-            this.calenderSampleOneMonth.SelectedDateChanged += new GUI_Controls.Calender.DateChangedDelegate(this.calender1_SelectedDateChanged);
+            this.calenderSampleOneMonth.SelectedDateChanged += new GUI_Controls.Calender.DateChangedDelegate(this.calenderSampleOneMonth_SelectedDateChanged);
             // 
             // FormSampler
             // 
@@ -147,8 +147,8 @@ namespace GUI_Controls
             this.Controls.Add(this.groupBoxSampleCell1);
             this.Name = "FormSampler";
             this.Text = "Sampler (this form is for testing gui controls)";
-            this.Resize += new System.EventHandler(this.Form1_Resize);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Resize += new System.EventHandler(this.FormSampler_Resize);
+            this.Load += new System.EventHandler(this.FormSampler_Load);
             this.groupBoxSampleCell1.ResumeLayout(false);
             this.groupBoxSampleCell2.ResumeLayout(false);
             this.groupBoxSampleCell2.PerformLayout();

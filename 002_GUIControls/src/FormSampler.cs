@@ -18,7 +18,7 @@ namespace GUI_Controls
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void FormSampler_Load(object sender, EventArgs e)
         {
             // The three shares add up to 100%.
             listSizes.Add(new FlexibleSize("50", "50%", "300"));
@@ -82,7 +82,7 @@ namespace GUI_Controls
             fancyGridSample.ColSizes[3].SetAll("50", "25%", "200");
         }
 
-        private void Form1_Resize(object sender, EventArgs e)
+        private void FormSampler_Resize(object sender, EventArgs e)
         {
             // CalcSize gives one width per entry in listSizes, in the same order; 10 pixels of the
             // form width are left out. Each box starts where the previous one ends.
@@ -101,7 +101,7 @@ namespace GUI_Controls
             offset += sizes[2];
         }
 
-        private void calender1_SelectedDateChanged(Calender sender, DateTime dtmPrevious, DateTime dtmCurrent)
+        private void calenderSampleOneMonth_SelectedDateChanged(Calender sender, DateTime dtmPrevious, DateTime dtmCurrent)
         {
             // Same value as dtmCurrent, since the setter stores the date before raising the event.
             textBoxSelectedDate.Text = calenderSampleOneMonth.SelectedDate.ToString("yyyy-MM-dd");

@@ -112,11 +112,11 @@ namespace GUI_Controls.Sizing
         /// </summary>
         public static int[] CalcSize(IList<FlexibleSize> listSizes, int availableSpace)
         {
-            int iTotalSpace, iSpaceLeft;
+            int iSpaceLeft;
             bool[] arrBlnIsFinal;
             int[] arrIntFinalSpace;
 
-            iSpaceLeft = iTotalSpace = availableSpace;
+            iSpaceLeft = availableSpace;
             int iSizesLeft = listSizes.Count;
             arrBlnIsFinal = new bool[iSizesLeft];
             arrIntFinalSpace = new int[arrBlnIsFinal.Length];
@@ -154,7 +154,7 @@ namespace GUI_Controls.Sizing
             //			+ size is set as final
             //			- iSpaceLeft -= size
             //			- iSizesLeft--
-            #region 2nd pass
+            #region Second pass
             {
                 for (int i = 0; i < arrIntFinalSpace.Length; i++)
                 {
@@ -174,7 +174,7 @@ namespace GUI_Controls.Sizing
 
             // The snapshot keeps every remaining item's share based on the same amount, even as
             // iSpaceLeft drops inside the loop.
-            int iTemp = iSpaceLeft;
+            int iSpaceLeftSnapshot = iSpaceLeft;
             // third pass
             // off	+ size is not final
             // on 	+ size is set to percentage of available space
@@ -185,14 +185,14 @@ namespace GUI_Controls.Sizing
                 {
                     if (!arrBlnIsFinal[i])
                     {
-                        arrIntFinalSpace[i] = listSizes[i].CalcPref(iTemp);
+                        arrIntFinalSpace[i] = listSizes[i].CalcPref(iSpaceLeftSnapshot);
                         iSpaceLeft -= arrIntFinalSpace[i];
                     }
                 }
             }
             #endregion
 
-            #region Forth pass
+            #region Fourth pass
             // off	+ there are no leftovers
             // on	+ takes percentages of the leftover space, taking no more space then allowed in its limits
 
