@@ -197,15 +197,15 @@ namespace HPIA_Viewer
                                         //using a list and appending since we dont know how many addresses that 
                                         //we are going to get.
                                         List<string> tmpAddresses = new List<string>();
-                                        string addy = "";
+                                        string strAddress = "";
                                         while (subReader2.Read())
                                         {
                                             if (subReader2.NodeType == XmlNodeType.Element && subReader2.Name == "address")
                                             {
-                                                addy = subReader2.ReadString();
-                                                if (addy != null)
+                                                strAddress = subReader2.ReadString();
+                                                if (strAddress != null)
                                                 {
-                                                    tmpAddresses.Add(addy);
+                                                    tmpAddresses.Add(strAddress);
                                                 }
                                             }
                                         }
@@ -584,8 +584,8 @@ namespace HPIA_Viewer
                     // Moves ahead one day at a time and skips Saturday and Sunday, so a Friday
                     // occurrence is followed by Monday.
                     next = next.AddDays(1);
-                    bool _end = false;
-                    while (!_end)
+                    bool weekdayFound = false;
+                    while (!weekdayFound)
                     {
                         switch (next.DayOfWeek)
                         {
@@ -594,7 +594,7 @@ namespace HPIA_Viewer
                                 next = next.AddDays(1);
                                 break;
                             default:
-                                _end = true;
+                                weekdayFound = true;
                                 break;
                         }
                     }

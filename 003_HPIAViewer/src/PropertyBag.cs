@@ -235,7 +235,7 @@ namespace HPIA_Viewer
 				}
 				else
 				{
-					return (i_dictStringBag[strLowerKey.ToLower()]);
+					return (i_dictStringBag[strLowerKey]);
 				}
 			}
 			// Removing and adding replaces any old value. PropertyModified fires on every set,

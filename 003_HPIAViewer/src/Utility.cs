@@ -138,7 +138,7 @@ namespace HPIA_Viewer
         public static bool DateIsFromThisWeek(DateTime test)
         {
             DateTime dtmToday = DateTime.Today;
-            DayOfWeek dtmbegOfWeek = System.DayOfWeek.Sunday;
+            DayOfWeek beginOfWeek = System.DayOfWeek.Sunday;
 
             // Quick rejection of anything more than 7 days back; the Sunday check below decides
             // the rest.
@@ -147,13 +147,13 @@ namespace HPIA_Viewer
                 return false;
             }
 
-            DateTime StartOfWeek = dtmToday;
-            while (StartOfWeek.DayOfWeek != dtmbegOfWeek)
+            DateTime dtmStartOfWeek = dtmToday;
+            while (dtmStartOfWeek.DayOfWeek != beginOfWeek)
             {
-                StartOfWeek = StartOfWeek.AddDays(-1);
+                dtmStartOfWeek = dtmStartOfWeek.AddDays(-1);
             }
 
-            if (test < StartOfWeek)
+            if (test < dtmStartOfWeek)
             {
                 return false;
             }

@@ -352,14 +352,14 @@ public class ViewManager
         this.RedoLayout(i_currentView.Controls[0], target);
     }
 
-    public void RedoLayout(Control strTarget, string strView)
+    public void RedoLayout(Control target, string strView)
     {
         // The view looked up by name is resolved as the root view is, includes and all.
-        strTarget.SuspendLayout();
+        target.SuspendLayout();
 
-        RedoLayout(strTarget, Resolve(i_properties, strView));
+        RedoLayout(target, Resolve(i_properties, strView));
 
-        strTarget.ResumeLayout();
+        target.ResumeLayout();
     }
 
     /// <summary>

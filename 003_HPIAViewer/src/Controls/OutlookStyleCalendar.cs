@@ -49,12 +49,12 @@ namespace HPIA_Viewer.Controls
 			if (entry == null) { return ret; }
 			TimeSpan dif = new TimeSpan();
 			int minutesInDay = 1440;
-			int dif2 = 0;
+			int difMinutes = 0;
             DateTime startDay = entry.startDateTime;
             DateTime endday = entry.endDateTime;
            	dif = endday.Subtract(startDay);
-            dif2 = dif.Days * 24 * 60 + dif.Hours * 60 + dif.Minutes;
-            if (dif2 >= minutesInDay)
+            difMinutes = dif.Days * 24 * 60 + dif.Hours * 60 + dif.Minutes;
+            if (difMinutes >= minutesInDay)
             {
             	ret = true;
             }
@@ -233,8 +233,8 @@ namespace HPIA_Viewer.Controls
 					
 					// DoNotChangeFocus works as a one-shot flag. Focus is taken unless it is true,
 					// and it is then stored as false.
-					object objDNCF = this.Properties.GetObjValue("DoNotChangeFocus");
-					if (null == objDNCF || !((bool) objDNCF))
+					object objDoNotChangeFocus = this.Properties.GetObjValue("DoNotChangeFocus");
+					if (null == objDoNotChangeFocus || !((bool) objDoNotChangeFocus))
 					{
 						this.ViewManager.TabCurrent = this;
 						this.Properties.SetObjValue("DoNotChangeFocus", false);//in case it was true, set back to false after using
@@ -617,7 +617,7 @@ namespace HPIA_Viewer.Controls
 				   && rowTime.Date == compareTime.Date)
 				{
 					//this cell needs a point saying where it should be
-					SizeF size2 = new SizeF(0f, 0f);
+					SizeF labelSize = new SizeF(0f, 0f);
 					try
 					{
 						Graphics g;
@@ -631,17 +631,17 @@ namespace HPIA_Viewer.Controls
 						{
 							g = Graphics.FromHwnd(TopLevelControl.Handle);
 						}
-						size2 = g.MeasureString(curText, i_bold);
+						labelSize = g.MeasureString(curText, i_bold);
 						g.Dispose();
 					}
 					catch (Exception)
 					{
 					}
-					Cell thecell3 = this.fancyGridEvents.SetCell(rowIndex, 0, string.Empty);
+					Cell markerCell = this.fancyGridEvents.SetCell(rowIndex, 0, string.Empty);
 					// The marker sits 65 pixels left of the label width. Its Y offset is the
 					// fraction of the row that has passed: 10 minutes into a 15-minute row of
 					// height 24 gives 16.
-					thecell3.Tag = new Point(65 - (int) size2.Width, (int) Math.Round((compareTime.Subtract(rowTime).TotalMinutes / g_intMinuteInterval) * this.fancyGridEvents.RowHeight));
+					markerCell.Tag = new Point(65 - (int) labelSize.Width, (int) Math.Round((compareTime.Subtract(rowTime).TotalMinutes / g_intMinuteInterval) * this.fancyGridEvents.RowHeight));
 				}
 				
 				Cell thecell = this.fancyGridEvents.SetCell(rowIndex, 2, curText);
@@ -920,22 +920,22 @@ namespace HPIA_Viewer.Controls
 			
 			Rectangle rects = rect;
 			
-			SizeF thesizeofsubject = g.MeasureString(entry.subject + ", ", bold, rect.Width);
-			Size subjectSize = new Size((int) thesizeofsubject.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) thesizeofsubject.Height) + c_intExtraSpace);
-			thesizeofsubject = g.MeasureString(entry.location + "", thecell.Font, rect.Width);
-			Size locSize = new Size((int) thesizeofsubject.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) thesizeofsubject.Height) + c_intExtraSpace);
+			SizeF textSize = g.MeasureString(entry.subject + ", ", bold, rect.Width);
+			Size subjectSize = new Size((int) textSize.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) textSize.Height) + c_intExtraSpace);
+			textSize = g.MeasureString(entry.location + "", thecell.Font, rect.Width);
+			Size locSize = new Size((int) textSize.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) textSize.Height) + c_intExtraSpace);
 			Size finalSize = subjectSize;
-			StringFormat format2 = new StringFormat();
-			format2.Trimming = StringTrimming.EllipsisCharacter;
-			format2.FormatFlags = StringFormatFlags.LineLimit;
-			format2.LineAlignment = StringAlignment.Center;
-			format2.Alignment = StringAlignment.Near;
-			string room = entry.subject;
+			StringFormat format = new StringFormat();
+			format.Trimming = StringTrimming.EllipsisCharacter;
+			format.FormatFlags = StringFormatFlags.LineLimit;
+			format.LineAlignment = StringAlignment.Center;
+			format.Alignment = StringAlignment.Near;
+			string subjectText = entry.subject;
 			if (entry.location != null && string.Empty != entry.location)
 			{
-				room = room + ", ";
+				subjectText = subjectText + ", ";
 			}
-			g.DrawString(room, bold, theTextBrush, ConfineToBounds(AddSmallPadding(rects), rect), format2);
+			g.DrawString(subjectText, bold, theTextBrush, ConfineToBounds(AddSmallPadding(rects), rect), format);
 			if ((subjectSize.Width + locSize.Width) > rect.Width || subjectSize.Height >= (bold.GetHeight() * 2))
 			{
 				// put it below 
@@ -947,7 +947,7 @@ namespace HPIA_Viewer.Controls
 				rects = new Rectangle(rect.Left + finalSize.Width, rect.Top, rect.Width - finalSize.Width, rect.Height - thecell.Font.Height);
 			}
 			finalSize = subjectSize;
-			g.DrawString(entry.location, thecell.Font, theTextBrush, ConfineToBounds(AddSmallPadding(rects, c_intExtraSpace, c_intBigNumber), rect), format2);
+			g.DrawString(entry.location, thecell.Font, theTextBrush, ConfineToBounds(AddSmallPadding(rects, c_intExtraSpace, c_intBigNumber), rect), format);
 		}
 		
 		/// <summary>
@@ -970,29 +970,29 @@ namespace HPIA_Viewer.Controls
 			}
 			bool singleRow = (thecell.RowSpan == 1);
 			int offset = 0;
-			string thestring;
+			string strTileImage;
 			Brush thebrush;
 			switch(entry.busyStatus)
 			{
 				case xmlDataEntryBusyStatus.free:
-					thestring = IconConstants.c_strTimeAvailabilityTiles[0];
+					strTileImage = IconConstants.c_strTimeAvailabilityTiles[0];
 					thebrush = Utility.GetBrush(HPColors.Grey);
 					break;
 				case xmlDataEntryBusyStatus.busy:
-					thestring = IconConstants.c_strTimeAvailabilityTiles[2];
+					strTileImage = IconConstants.c_strTimeAvailabilityTiles[2];
 					thebrush = Utility.GetBrush(HPColors.RoyalBlue);
 					break;
 				case xmlDataEntryBusyStatus.ooo:
 					thebrush = Utility.GetBrush(HPColors.Purple);
-					thestring = IconConstants.c_strTimeAvailabilityTiles[3];
+					strTileImage = IconConstants.c_strTimeAvailabilityTiles[3];
 					break;
 				case xmlDataEntryBusyStatus.tentative:
 					thebrush = Utility.GetBrush(HPColors.Grey);
-					thestring = IconConstants.c_strTimeAvailabilityTiles[1];
+					strTileImage = IconConstants.c_strTimeAvailabilityTiles[1];
 					break;
 				default:
 					thebrush = Utility.GetBrush(HPColors.RoyalBlue);
-					thestring = IconConstants.c_strTimeAvailabilityTiles[2];
+					strTileImage = IconConstants.c_strTimeAvailabilityTiles[2];
 					break;
 			}
 			// The selection colour set by SelectCell also changes the border brush.
@@ -1006,21 +1006,21 @@ namespace HPIA_Viewer.Controls
 			g.FillRectangle(thebrush, rectFancyBounds);
 			g.FillRectangle(Utility.GetBrush(thecell.BackColor), rect);
 
-			Image availImg = Utility.GetImage(thestring);
+			Image availImg = Utility.GetImage(strTileImage);
 			if (null != availImg)
 			{
-				Rectangle rect3 = new Rectangle(rect.Left - 1, rect.Top - 1, (availImg.Width + 1), rect.Height + 1);
+				Rectangle rectTileBorder = new Rectangle(rect.Left - 1, rect.Top - 1, (availImg.Width + 1), rect.Height + 1);
 				// Tiles the availability image down the full height of the cell.
 				for (int counter = rect.Top; counter < rect.Bottom; counter += availImg.Height)
 				{
-					Rectangle rect4 = new Rectangle(rect.Left, counter, availImg.Width, Math.Min(rect.Bottom - counter, availImg.Height));
-					g.DrawImageUnscaledAndClipped(availImg, rect4);
+					Rectangle rectTile = new Rectangle(rect.Left, counter, availImg.Width, Math.Min(rect.Bottom - counter, availImg.Height));
+					g.DrawImageUnscaledAndClipped(availImg, rectTile);
 				}				
 				rect = new Rectangle(rect.Left + availImg.Width, rect.Top, rect.Width - availImg.Width, rect.Height);
 				// Draw rectangle.
 				if (thecell.BackColor != HPColors.LightBlue)
 				{
-					g.DrawRectangle(new Pen(thebrush), rect3);
+					g.DrawRectangle(new Pen(thebrush), rectTileBorder);
 				}
 			}
 			IList<Image> icons = new List<Image>();
@@ -1111,30 +1111,30 @@ namespace HPIA_Viewer.Controls
 			Rectangle rectApptLeft = rect;
 			Rectangle rectLocRight = rect;
 			Rectangle rectRowBottom = rect;
-			Font hopeMsApproachesMeForAnIPod = new Font(thecell.Font, FontStyle.Bold);
+			Font subjectFont = new Font(thecell.Font, FontStyle.Bold);
 			Brush theTextBrush = Utility.GetBrush(thecell.ForeColor);
 			Size apptSize = new Size();
 			Size locSize = new Size();
 			Size rowSize = new Size();
 			if (hasAppt)
 			{
-				SizeF thesiz2 = g.MeasureString(concatAppt, hopeMsApproachesMeForAnIPod);
-				apptSize = new Size((int) thesiz2.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) thesiz2.Height) + c_intExtraSpace);
+				SizeF textSize = g.MeasureString(concatAppt, subjectFont);
+				apptSize = new Size((int) textSize.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) textSize.Height) + c_intExtraSpace);
 			}
 			if (hasLoc)
 			{
-				SizeF thesiz2 = g.MeasureString(concatLoc, thecell.Font);
-				locSize = new Size((int) thesiz2.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) thesiz2.Height) + c_intExtraSpace);
+				SizeF textSize = g.MeasureString(concatLoc, thecell.Font);
+				locSize = new Size((int) textSize.Width + c_intExtraSpace, Math.Max(thecell.Font.Height, (int) textSize.Height) + c_intExtraSpace);
 			}				
 			if (hasRow)
 			{
-				SizeF thesiz2 = g.MeasureString(rowLoc, thecell.Font);
-				rowSize = new Size((int) thesiz2.Width, (int) thesiz2.Height);
+				SizeF textSize = g.MeasureString(rowLoc, thecell.Font);
+				rowSize = new Size((int) textSize.Width, (int) textSize.Height);
 			}				
-			StringFormat format2 = new StringFormat();
-			format2.Trimming = StringTrimming.EllipsisCharacter;
-			format2.FormatFlags = StringFormatFlags.LineLimit;
-			rectApptLeft.Height = hopeMsApproachesMeForAnIPod.Height;
+			StringFormat format = new StringFormat();
+			format.Trimming = StringTrimming.EllipsisCharacter;
+			format.FormatFlags = StringFormatFlags.LineLimit;
+			rectApptLeft.Height = subjectFont.Height;
 			// Fits the subject, location and time range in order. Whatever does not fit is
 			// switched off, and a single-row cell never wraps to a second line.
 			if (apptSize.Width < rect.Width)
@@ -1218,17 +1218,17 @@ namespace HPIA_Viewer.Controls
 			if (hasAppt)
 			{
 				Rectangle finalBounds = ConfineToBounds(AddSmallPadding(rectApptLeft), rect); 
-				g.DrawString(concatAppt, hopeMsApproachesMeForAnIPod, theTextBrush, finalBounds, format2);
+				g.DrawString(concatAppt, subjectFont, theTextBrush, finalBounds, format);
 			}
 			if (hasLoc)	
 			{
 				Rectangle finalBounds = ConfineToBounds(AddSmallPadding(rectLocRight), rect);
-				g.DrawString(concatLoc, thecell.Font, theTextBrush, finalBounds, format2);
+				g.DrawString(concatLoc, thecell.Font, theTextBrush, finalBounds, format);
 			}
 			if (hasRow)
 			{
 				Rectangle finalBounds = ConfineToBounds(AddSmallPadding(rectRowBottom), rect);
-				g.DrawString(rowLoc, thecell.Font, theTextBrush, finalBounds, format2);
+				g.DrawString(rowLoc, thecell.Font, theTextBrush, finalBounds, format);
 			}
 		}
 		
@@ -1288,7 +1288,7 @@ namespace HPIA_Viewer.Controls
 			DateTime curTime = (DateTime) thecell.Data;
 			string txt = string.Empty;
 			
-			bool useanotherfont = false;
+			bool useSubscriptFont = false;
 			string bigTime = string.Empty;
 			string lilTime = string.Empty;
 			// At 12:00 and 0:00, when the culture's time pattern shows AM or PM, the hour is drawn
@@ -1308,42 +1308,38 @@ namespace HPIA_Viewer.Controls
 					}
 					if (null != lilTime && String.Empty != lilTime && System.Globalization.DateTimeFormatInfo.CurrentInfo.LongTimePattern.Contains("tt"))
 					{
-						useanotherfont = true;
+						useSubscriptFont = true;
 					}
 				}
 			}
 			txt = Format.ToShortTimeString(curTime);
 			
-			Rectangle rect = new Rectangle(x, y, width, height);
-			int x2 = x;
-			int y2 = y;
-			
 			int borderedWidth = width - (thecell.BorderWidth.Left + thecell.BorderWidth.Right);
 			int borderedHeight = height - (thecell.BorderWidth.Top + thecell.BorderWidth.Bottom);
 			
-			Rectangle rect2 = new Rectangle(x2 + thecell.BorderWidth.Left, y2 + thecell.BorderWidth.Top, borderedWidth, borderedHeight);
+			Rectangle rectContent = new Rectangle(x + thecell.BorderWidth.Left, y + thecell.BorderWidth.Top, borderedWidth, borderedHeight);
 			Brush theTextBrush = Utility.GetBrush(thecell.ForeColor);
 			Font bold = new Font(thecell.Font, FontStyle.Bold);
-			Font subscriptfont = new Font(thecell.Font.FontFamily, (float) 5.25, FontStyle.Bold);
+			Font subscriptfont = new Font(thecell.Font.FontFamily, 5.25f, FontStyle.Bold);
 			StringFormat format = new StringFormat();
 			format.Trimming = StringTrimming.EllipsisCharacter;
 			format.FormatFlags = StringFormatFlags.LineLimit;
-			System.Drawing.SizeF size = g.MeasureString(txt, bold, rect2.Width);
-			Rectangle rect3 = new Rectangle(rect2.X + Convert.ToInt32(rect2.Width - size.Width) - 1, rect2.Y + Convert.ToInt32(size.Height / 2) - 1, rect2.Width, rect2.Height);
-			if (useanotherfont)
+			System.Drawing.SizeF size = g.MeasureString(txt, bold, rectContent.Width);
+			Rectangle rectText = new Rectangle(rectContent.X + Convert.ToInt32(rectContent.Width - size.Width) - 1, rectContent.Y + Convert.ToInt32(size.Height / 2) - 1, rectContent.Width, rectContent.Height);
+			if (useSubscriptFont)
 			{
 				SizeF bigsize = g.MeasureString(bigTime, bold, Convert.ToInt32(size.Width));
 				SizeF smallsize = g.MeasureString(lilTime, subscriptfont, Convert.ToInt32(size.Width));
-				Rectangle bigrectangle = new Rectangle(rect3.X, rect3.Y, Convert.ToInt32(bigsize.Width), Convert.ToInt32(bigsize.Height));
-				Rectangle smallrect = new Rectangle(Convert.ToInt32(bigrectangle.X + bigsize.Width), rect3.Y + 1, Convert.ToInt32(smallsize.Width), Convert.ToInt32(smallsize.Height));
+				Rectangle bigrectangle = new Rectangle(rectText.X, rectText.Y, Convert.ToInt32(bigsize.Width), Convert.ToInt32(bigsize.Height));
+				Rectangle smallrect = new Rectangle(Convert.ToInt32(bigrectangle.X + bigsize.Width), rectText.Y + 1, Convert.ToInt32(smallsize.Width), Convert.ToInt32(smallsize.Height));
 			
-				g.DrawString(bigTime, bold, theTextBrush, ConfineToBounds(AddSmallPadding(bigrectangle), rect3), format);	
-				g.DrawString(lilTime, subscriptfont, theTextBrush, ConfineToBounds(AddSmallPadding(smallrect), rect3), format);	
+				g.DrawString(bigTime, bold, theTextBrush, ConfineToBounds(AddSmallPadding(bigrectangle), rectText), format);	
+				g.DrawString(lilTime, subscriptfont, theTextBrush, ConfineToBounds(AddSmallPadding(smallrect), rectText), format);	
 
 			}
 			else
 			{
-				g.DrawString(txt, bold, theTextBrush, ConfineToBounds(AddSmallPadding(rect3), rect2), format);	
+				g.DrawString(txt, bold, theTextBrush, ConfineToBounds(AddSmallPadding(rectText), rectContent), format);	
 			}
         }
 		

@@ -182,17 +182,17 @@ namespace HPIA_Viewer.Controls
 
                     // In case this isn't the active tab, the selected item may not be displayed correctly.
 
-                    string props = this.Properties["NumberOfTodayEntries"];
+                    string strNumberOfTodayEntries = this.Properties["NumberOfTodayEntries"];
                     // When today's calendar has no entries, this task list takes over the
                     // selection, from the first of the rebuilt rows. int.Parse throws if the
                     // property is not numeric.
-                    if (props != null && int.Parse(props) == 0 && this.fancyGridListOfTasks.Rows.Count > 0)
+                    if (strNumberOfTodayEntries != null && int.Parse(strNumberOfTodayEntries) == 0 && this.fancyGridListOfTasks.Rows.Count > 0)
                     {
                         Row therow = fancyGridListOfTasks.Rows[0];
                         SelectRow(therow.Index, therow);
                         // This tab is only made current while the Today view is showing.
-                        bool ViewActive = this.Properties["currentview"] == "Today";
-                        if (ViewActive)
+                        bool viewActive = this.Properties["currentview"] == "Today";
+                        if (viewActive)
                         {
                             this.ViewManager.TabCurrent = this;
                         }
@@ -214,8 +214,8 @@ namespace HPIA_Viewer.Controls
                 }
                 else if (strKey == "NumberOfTodayEntries".ToLower())
                 {
-                    string s_ViewInfo = this.Properties["NumberOfTodayEntries"];
-                    if (int.Parse(s_ViewInfo) == 0 &&
+                    string strNumberOfTodayEntries = this.Properties["NumberOfTodayEntries"];
+                    if (int.Parse(strNumberOfTodayEntries) == 0 &&
                         fancyGridListOfTasks.Rows.Count > 0)
                     {
                         Row therow = (lastrow == null ? fancyGridListOfTasks.Rows[0] : lastrow);
@@ -258,10 +258,10 @@ namespace HPIA_Viewer.Controls
                     //Check if this tab is the new front tab and if it is in Today, 
                     //select the first row.
                     bool thisTab = this.Properties.GetObjValue("TabIndex") == this;
-                    bool ViewActive = this.Properties["currentview"] == "Today";
+                    bool viewActive = this.Properties["currentview"] == "Today";
                     if (thisTab)
                     {
-                        if (ViewActive && this.fancyGridListOfTasks.Rows.Count > 0)
+                        if (viewActive && this.fancyGridListOfTasks.Rows.Count > 0)
                         {
                             Row therow = (lastrow == null ? fancyGridListOfTasks.Rows[0] : lastrow);
                             this.SelectRow(therow.Index, therow);

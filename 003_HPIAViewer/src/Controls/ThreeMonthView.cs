@@ -80,23 +80,22 @@ namespace HPIA_Viewer.Controls
                 buttonPreviousMonth.Height = 15;
                 buttonNextMonth.Height = 15;
 
-                // This local hides the control's Height property for the rest of the block; a
-                // 510-pixel panel gives 170 per calendar.
-                int Height = panelCalendars.Height / 3;
+                // A 510-pixel panel gives 170 per calendar.
+                int calenderHeight = panelCalendars.Height / 3;
 
-                calender1.Height = Height;
+                calender1.Height = calenderHeight;
                 calender1.Width = panelCalendars.Width;
                 calender1.Top = 0;
                 calender1.Left = 0;
 
-                calender2.Height = Height;
+                calender2.Height = calenderHeight;
                 calender2.Width = panelCalendars.Width;
-                calender2.Top = Height;
+                calender2.Top = calenderHeight;
                 calender2.Left = 0;
 
-                calender3.Height = Height;
+                calender3.Height = calenderHeight;
                 calender3.Width = panelCalendars.Width;
-                calender3.Top = Height * 2;
+                calender3.Top = calenderHeight * 2;
                 calender3.Left = 0;
             }
         }
