@@ -58,7 +58,7 @@ namespace HPIA_Viewer
                     {
                         HPIAEventLog.Instance.Warning("Language file '{0}' not found, will try using default language file.", objFileInfo.FullName);
                         objFileInfo = null;
-                        objFileInfo = new System.IO.FileInfo(Utility.GetResourcePath(c_strLanguageFileFolder + c_strLanguageFilePrefix + "ENU" + c_strLanguageFileSuffix));
+                        objFileInfo = new System.IO.FileInfo(Utility.GetResourcePath(c_strLanguageFileFolder + c_strLanguageFilePrefix + c_strDefaultLang + c_strLanguageFileSuffix));
                         if (objFileInfo.Exists == false)
                         {
                             HPIAEventLog.Instance.Warning("Default Language file '{0}' not found, Unable to continue.", objFileInfo.FullName);
@@ -84,7 +84,6 @@ namespace HPIA_Viewer
             int CharPos;
             String[] tokens;
             StreamReader reader = null;
-            string[] m_lastRead = { string.Empty, string.Empty };
             try
             {
                 reader = objFileInfo.OpenText();
@@ -118,11 +117,8 @@ namespace HPIA_Viewer
                         // reads back as a missing key.
                         if (tokens[0] != null && tokens[0].Length > 0 && tokens[1] != null && tokens[1].Length > 0)
                         {
-                            m_lastRead[0] = tokens[0];
-                            m_lastRead[1] = tokens[1];
-
-                            strKey = m_lastRead[0];
-                            strValue = m_lastRead[1];
+                            strKey = tokens[0];
+                            strValue = tokens[1];
 
                             // Only these three escapes are expanded; any other backslash sequence
                             // is kept as written.
@@ -211,7 +207,7 @@ namespace HPIA_Viewer
         public const string c_strApplicationCopyrights = "APPLICATOIN_COPYRIGHT";
         public const string c_strApplicationLanguage = "APPLICATION_LANGUAGE";
         public const string c_strApplicationTitle = "APPLICATION_TITLE";
-        public const string c_strLeftToRight = "LANGUAGE_RIGHT_TO_LEFT";
+        public const string c_strRightToLeft = "LANGUAGE_RIGHT_TO_LEFT";
         public const string c_strAddress = "ADDRESS";
         public const string c_strAll = "ALL";
         public  const string c_strAttendees = "ATTENDEES"; 

@@ -310,7 +310,7 @@ namespace HPIA_Viewer.Controls
         }
 
 
-        private void fancyGrid1_RowClicked(FancyGrid grid, int row, Row therow)
+        private void fancyGridListOfEntries_RowClicked(FancyGrid grid, int row, Row therow)
         {
             if (i_listTodaysEntries != null)
             {

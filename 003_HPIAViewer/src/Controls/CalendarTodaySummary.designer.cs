@@ -56,7 +56,7 @@ namespace HPIA_Viewer.Controls
             this.fancyGridListOfEntries.Size = new System.Drawing.Size(393, 140);
             this.fancyGridListOfEntries.SuspendCellLayout = false;
             this.fancyGridListOfEntries.TabIndex = 0;
-            this.fancyGridListOfEntries.RowClicked += new GUI_Controls.FancyGrid.RowEventDelegate(this.fancyGrid1_RowClicked);
+            this.fancyGridListOfEntries.RowClicked += new GUI_Controls.FancyGrid.RowEventDelegate(this.fancyGridListOfEntries_RowClicked);
             // 
             // labelNoEvents
             // 

@@ -26,7 +26,7 @@ namespace HPIA_Viewer.Controls
 		/// <summary>
 		/// Fires every 10 seconds, so the shown minute can lag the real one by up to 10 seconds.
 		/// </summary>
-		private void timer1_Tick(object sender, EventArgs e)
+		private void timerTickTock_Tick(object sender, EventArgs e)
 		{
 			UpdateTime();
 		}
@@ -90,7 +90,7 @@ namespace HPIA_Viewer.Controls
 			// 
 			this.timerTickTock.Enabled = true;
 			this.timerTickTock.Interval = 10000;
-			this.timerTickTock.Tick += new System.EventHandler(this.timer1_Tick);
+			this.timerTickTock.Tick += new System.EventHandler(this.timerTickTock_Tick);
 			// 
 			// Clock
 			// 

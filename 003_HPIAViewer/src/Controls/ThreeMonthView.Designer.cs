@@ -51,7 +51,7 @@ namespace HPIA_Viewer.Controls
             this.buttonPreviousMonth.TabIndex = 0;
             this.buttonPreviousMonth.UseVisualStyleBackColor = false;
             this.buttonPreviousMonth.MouseLeave += new System.EventHandler(this.buttonPreviousMonth_MouseLeave);
-            this.buttonPreviousMonth.Click += new System.EventHandler(this.button1_Click);
+            this.buttonPreviousMonth.Click += new System.EventHandler(this.buttonPreviousMonth_Click);
             this.buttonPreviousMonth.MouseEnter += new System.EventHandler(this.buttonPreviousMonth_MouseEnter);
             // 
             // buttonNextMonth
@@ -67,7 +67,7 @@ namespace HPIA_Viewer.Controls
             this.buttonNextMonth.TabIndex = 4;
             this.buttonNextMonth.UseVisualStyleBackColor = false;
             this.buttonNextMonth.MouseLeave += new System.EventHandler(this.buttonNextMonth_MouseLeave);
-            this.buttonNextMonth.Click += new System.EventHandler(this.button2_Click);
+            this.buttonNextMonth.Click += new System.EventHandler(this.buttonNextMonth_Click);
             this.buttonNextMonth.MouseEnter += new System.EventHandler(this.buttonNextMonth_MouseEnter);
             // 
             // panelCalendars

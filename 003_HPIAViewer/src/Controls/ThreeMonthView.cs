@@ -171,15 +171,12 @@ namespace HPIA_Viewer.Controls
             }
         }
 
-        /// <summary>
-        /// Wired to buttonPreviousMonth in the designer; button2_Click is wired to buttonNextMonth.
-        /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonPreviousMonth_Click(object sender, EventArgs e)
         {
             FirstDisplayedMonth = FirstDisplayedMonth.AddMonths(-1);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonNextMonth_Click(object sender, EventArgs e)
         {
             FirstDisplayedMonth = FirstDisplayedMonth.AddMonths(1);
         }
