@@ -118,7 +118,7 @@ namespace HPIA_Viewer.Controls
                     tempCell.ToolTipText = ResourceLoader.GetFormattedString("RECURRING_EVENT");
                 }
                 // Only a positive PriorityValue gets the high-priority icon.
-                if (curEntry.PriorityValue != 0 && curEntry.PriorityValue > 0)
+                if (curEntry.PriorityValue > 0)
                 {
                     tempCell = this.fancyGridListOfEntries.SetCell(
                         i, 5, Utility.GetImage(IconConstants.c_strHighPriority[0]));

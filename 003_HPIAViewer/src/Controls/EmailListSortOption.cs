@@ -25,9 +25,8 @@ namespace HPIA_Viewer.Controls
 			{
 				comboBoxSortOptions.Items.Add(ResourceLoader.GetFormattedString("SORTTYPE_" + strSortType));
 			}
-			// SortType needs at least four members, or this assignment throws. The change it
-			// raises is ignored while Properties is null.
-			comboBoxSortOptions.SelectedIndex = 3;
+			// The change this raises is ignored while Properties is null.
+			comboBoxSortOptions.SelectedIndex = (int)SortType.Date;
 			labelSortBy.Text = ResourceLoader.GetFormattedString("SORTBY");
 		}
 
