@@ -102,13 +102,7 @@ namespace HPIA_Viewer.Controls
 
         public new bool KeyPressed(SanitizedInput WhatKey, bool Ctrl, bool Shift)
         {
-            DateTime dtmSelected = this.calender1.SelectedDate;
-            // Dates before 1601 count as no selection, which covers the tick-0 date the designer
-            // assigns; navigation then starts from today.
-            if (dtmSelected.Year < 1601)
-            {
-                dtmSelected = DateTime.Today;
-            }
+            DateTime dtmSelected = SelectedDateOrToday();
 
             //--------------------------------------
             if (Ctrl || WhatKey == SanitizedInput.PageDown || WhatKey == SanitizedInput.PageUp)
@@ -140,11 +134,19 @@ namespace HPIA_Viewer.Controls
 
             // Re-centres so the selected month sits in the middle calendar; this runs even when no
             // key matched, and then, with no date selected yet, centres on today.
-            if (this.calender1.SelectedDate.Year >= 1601)
-                dtmSelected = this.calender1.SelectedDate;
-            FirstDisplayedMonth = dtmSelected.AddMonths(-1);
+            FirstDisplayedMonth = SelectedDateOrToday().AddMonths(-1);
 
             return false;
+        }
+
+        /// <summary>
+        /// Dates before 1601 count as no selection, which covers the tick-0 date the designer
+        /// assigns; navigation then starts from today.
+        /// </summary>
+        private DateTime SelectedDateOrToday()
+        {
+            DateTime dtmSelected = this.calender1.SelectedDate;
+            return dtmSelected.Year < 1601 ? DateTime.Today : dtmSelected;
         }
 
         private void calender_SelectedDateChanged(Calender sender, DateTime dtmPrevious, DateTime dtmCurrent)
