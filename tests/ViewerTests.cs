@@ -283,6 +283,8 @@ namespace Tests
             for (int i = 0; i < 30; i++)
                 viewer.On(() => KeyboardTests.Press(hook, Keys.PageDown));
             int end = viewer.On(() => entry.AutoScrollPosition.Y);
+            MultiLineLabel body = viewer.On(() => Ui.Field<MultiLineLabel>(details, "multiLineLabelBody"));
+            Assert.InRange(viewer.On(() => body.Bottom), 0, viewer.On(() => entry.ClientSize.Height));
             viewer.On(() => KeyboardTests.Press(hook, Keys.Up));
             Assert.True(end < -100);
             Assert.Equal(end + 10, viewer.On(() => entry.AutoScrollPosition.Y));

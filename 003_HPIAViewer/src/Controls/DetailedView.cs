@@ -480,7 +480,8 @@ namespace HPIA_Viewer.Controls
 
         /// <summary>
         /// Arrows move 10 pixels and page keys 100. The position is kept between zero and the end
-        /// of the shown panel's content.
+        /// of the shown panel's content, where its scroll bar ends: the display rectangle leaves
+        /// out the panel's padding, so that is added back.
         /// </summary>
         public bool KeyPressed(SanitizedInput WhatKey, bool Ctrl, bool Shift)
         {
@@ -507,7 +508,7 @@ namespace HPIA_Viewer.Controls
             // One position drives both panels, so switching between a contact and an entry keeps
             // the scroll offset. Any other key simply re-applies the current position.
             Panel shown = panelContact.Visible ? panelContact : panelEntry;
-            i_intScrollPos = Math.Max(0, Math.Min(i_intScrollPos, shown.DisplayRectangle.Height - shown.ClientSize.Height));
+            i_intScrollPos = Math.Max(0, Math.Min(i_intScrollPos, shown.DisplayRectangle.Height + shown.Padding.Vertical - shown.ClientSize.Height));
             Point p = new Point(0, i_intScrollPos);
             panelContact.AutoScrollPosition = p;
             panelEntry.AutoScrollPosition = p;
